@@ -32,8 +32,8 @@ namespace LightBridge
                         newFrames.Add(sf);
 
 
-                // Only e.Message is shown, and the filtered frames are never displayed.
-                MessageBox.Show("There is an unexpected errror occured. The LightBridge. The error message is as below:\n\n" + e.Message, "Shut Down", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // Shows the message, then the frames that carry file line information.
+                MessageBox.Show("There is an unexpected errror occured. The LightBridge. The error message is as below:\n\n" + e.Message + "\n\n" + String.Join("\n", newFrames), "Shut Down", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }            
         }
     }
