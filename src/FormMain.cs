@@ -15,7 +15,6 @@ namespace LightBridge
         CheckBox[] toggles;
         PercentageUpDown[] intensities;
         ComboBox portBox = new ComboBox();
-        Button connectButton = new Button();
         SerialPort port;
 
         public FormMain()
@@ -30,11 +29,12 @@ namespace LightBridge
 
             this.portBox.Items.AddRange(SerialPort.GetPortNames());
             this.portBox.SetBounds(12, 12, 90, 24);
-            this.connectButton.Text = "Connect";
-            this.connectButton.SetBounds(110, 11, 78, 26);
-            this.connectButton.Click += this.Connect;
+            Button connectButton = new Button();
+            connectButton.Text = "Connect";
+            connectButton.SetBounds(110, 11, 78, 26);
+            connectButton.Click += this.Connect;
             this.Controls.Add(this.portBox);
-            this.Controls.Add(this.connectButton);
+            this.Controls.Add(connectButton);
 
             for (int i = 0; i < labels.Length; i++)
             {

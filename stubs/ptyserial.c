@@ -21,8 +21,7 @@ int ioctl(int fd, unsigned long request, ...)
     if (!real)
         real = (int (*)(int, unsigned long, ...))dlsym(RTLD_NEXT, "ioctl");
     int result = real(fd, request, arg);
-    if (result == -1 && errno == ENOTTY && isatty(fd)
-        && (request == TIOCMGET || request == TIOCMSET || request == TIOCMBIS || request == TIOCMBIC))
+    if (result == -1 && errno == ENOTTY && isatty(fd) && (request == TIOCMGET || request == TIOCMSET))
     {
         // A pty has no modem lines: report them all low, and take any setting.
         if (request == TIOCMGET)
