@@ -16,10 +16,10 @@ namespace LightBridge
         {
             // Setting DecimalPlaces or Increment below can call back into this method, and the
             // flag stops that re-entry.
-            if (init)
+            if (updating)
                 return;
 
-            init = true;
+            updating = true;
 
             // Below 2 the value shows one decimal and steps by 0.1. Exactly 2 keeps that format
             // when the previous value was 3, so stepping down from 3 lands on a fine-step 2.0 and
@@ -39,10 +39,10 @@ namespace LightBridge
             // Remembers this value so the next call can tell which direction it came from.
             last = Value;
 
-            init = false;
+            updating = false;
         }
 
-        bool init = false;
+        bool updating = false;
         Decimal last = 0;
 
         /// <summary>
